@@ -1,0 +1,42 @@
+using UnityEngine;
+using com.ootii.Messages;
+
+/// <summary>
+/// Plays the mascot's yes or no animation when an answer is judged.
+/// </summary>
+public class CharacterController : MonoBehaviour
+{
+	public GameObject character;
+	int setCharacter;
+    Animator anim;
+
+    // Use this for initialization
+	void Start ()
+	{
+        character.SetActive(true);
+
+		// Listeners added here are removed in OnDisable, so a re-enabled object does not get them
+		// back until Start runs again.
+		MessageDispatcher.AddListener ("CORRECTANSWER", OnCorrectAnswer, true);
+		MessageDispatcher.AddListener ("WRONGANSWER", OnWrongAnswer, true);
+
+		anim = character.GetComponent<Animator> ();
+		anim.Play ("Idle");
+	}
+
+	void OnDisable ()
+	{
+		MessageDispatcher.RemoveListener ("CORRECTANSWER", OnCorrectAnswer, true);
+		MessageDispatcher.RemoveListener ("WRONGANSWER", OnWrongAnswer, true);
+	}
+
+	void OnCorrectAnswer (IMessage rMessage)
+	{
+		anim.Play ("Yes");
+	}
+
+	void OnWrongAnswer (IMessage rMessage)
+	{
+		anim.Play ("No");
+	}
+}
