@@ -34,6 +34,17 @@ public class ScoreManager : MonoBehaviour
 
 	}
 
+	// Counts each question that GameDecider starts.
+	void OnEnable ()
+	{
+		GameDecider.OnQuestionFired += increaseQuestionNumber;
+	}
+
+	void OnDisable ()
+	{
+		GameDecider.OnQuestionFired -= increaseQuestionNumber;
+	}
+
 	public void increaseQuestionNumber ()
 	{
 		questionNumber++;

@@ -111,7 +111,7 @@ public class SettingController : MonoBehaviour
 
 		} else if (btnName == "rateme") {
 
-			MessageDispatcher.SendMessage (this, "PARENTGATE", "RATING", 0);
+			MessageDispatcher.SendMessage (this, "PARENTGATE", "RATEME", 0);
 
 		} else if (btnName == "closeSettings") {
 
@@ -139,16 +139,16 @@ public class SettingController : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Acts only on the lowercase keys listed below and ignores any others. The cast throws if the
-	/// message data is not a string.
+	/// Acts only on the keys listed below, in any case, and ignores any others. The cast throws if
+	/// the message data is not a string.
 	/// </summary>
 	void OnParentGateReturn (IMessage rMessage)
 	{
 
 		Debug.Log ("fired PGreturn");
 
-		// Gives the button a name the scene can't look up.
-		string wing = (string)rMessage.Data;
+		// BtnTapped sends the keys in capitals, so they are compared lower-cased.
+		string wing = ((string)rMessage.Data).ToLower ();
 
 		if (wing == "likeus") {
 		

@@ -198,6 +198,6 @@ public class SettingScript : MonoBehaviour
 	public void playBtn ()
 	{
 		AudioManager.playPopButton ();
-		Application.LoadLevel ("LevelScreen");
+		Application.LoadLevel ("LevelScreenScene");
 	}
 }
