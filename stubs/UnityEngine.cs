@@ -101,7 +101,7 @@ namespace UnityEngine
 		public static List<GameObject> objects = new List<GameObject> ();
 		/// <summary>Builds the named scene's objects; Application.LoadLevel calls it.</summary>
 		public static Action<string> sceneLoader;
-		public static double time;
+		internal static double time;
 		internal static bool building;
 		static List<Routine> waiting = new List<Routine> ();
 
