@@ -15,13 +15,15 @@ public class CharacterController : MonoBehaviour
 	{
         character.SetActive(true);
 
-		// Listeners added here are removed in OnDisable, so a re-enabled object does not get them
-		// back until Start runs again.
-		MessageDispatcher.AddListener ("CORRECTANSWER", OnCorrectAnswer, true);
-		MessageDispatcher.AddListener ("WRONGANSWER", OnWrongAnswer, true);
-
 		anim = character.GetComponent<Animator> ();
 		anim.Play ("Idle");
+	}
+
+	// Listeners added here are removed in OnDisable, so a re-enabled object gets them back.
+	void OnEnable ()
+	{
+		MessageDispatcher.AddListener ("CORRECTANSWER", OnCorrectAnswer, true);
+		MessageDispatcher.AddListener ("WRONGANSWER", OnWrongAnswer, true);
 	}
 
 	void OnDisable ()

@@ -22,11 +22,13 @@ public class GameManager : MonoBehaviour
     }
 
     /// <summary>
-    /// A second copy destroys its own object, but instance is still set to it after that.
+    /// A second copy destroys its own object and leaves instance as it is.
     /// </summary>
     void Awake(){
-        if(instance)
+        if(instance){
             DestroyImmediate(gameObject);
+            return;
+        }
         instance = this;
         DontDestroyOnLoad(gameObject);
     }

@@ -19,13 +19,17 @@ public class SoundEffectsAudio : MonoBehaviour
 	void Start ()
 	{
 		commentsAudio = GameObject.Find ("SoundEffectsAudio");
-		MessageDispatcher.AddListener ("CORRECTANSWER", OnCorrectAnswer, true);
-		MessageDispatcher.AddListener ("WRONGANSWER", OnWrongAnswer, true);
 	}
 
 	void Awake ()
 	{
 		audioPlayer = gameObject.GetComponent<AudioSource> ();
+	}
+
+	void OnEnable ()
+	{
+		MessageDispatcher.AddListener ("CORRECTANSWER", OnCorrectAnswer, true);
+		MessageDispatcher.AddListener ("WRONGANSWER", OnWrongAnswer, true);
 	}
 
 	void OnDisable ()

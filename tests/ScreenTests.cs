@@ -121,5 +121,7 @@ public class ScreenTests : Playing
 		Assert.NotNull (Seen ("GameManager"));
 		Printed (() => UnityEngine.Application.LoadLevel ("TitleScreen"));
 		Assert.Single (Type ("look").Split ('\n'), line => line.StartsWith ("GameManager "));
+		Printed (() => UnityEngine.Application.LoadLevel ("TitleScreen"));
+		Assert.Single (Type ("look").Split ('\n'), line => line.StartsWith ("GameManager "));
 	}
 }
