@@ -30,14 +30,14 @@ public class Addition : MonoBehaviour
 	GameDecider gameDecider;
 
 	int[] choicesNum;
-	Vector3[] originalPos;
+	internal Vector3[] originalPos;
 
 	int chosenFruit;
 	int firstNumber;
 	int secondNumber;
-	static int positionOfAnswer;
+	internal static int positionOfAnswer;
 
-	bool canTouch = true;
+	internal bool canTouch = true;
 
 	// Use this for initialization
 	void Start ()

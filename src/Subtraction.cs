@@ -1,8 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using DG.Tweening;
-using System.Collections;
-using com.ootii.Messages;
 
 /// <summary>
 /// Subtraction question on the addition board: the second group of fruit is taken from the first
@@ -12,31 +9,26 @@ public class Subtraction : MonoBehaviour
 {
 	public Sprite operandImage;
 
-	GameDecider gameDecider;
 	Addition board;
 
 	int[] choicesNum;
-	Vector3[] originalPos;
 
 	int firstNumber;
 	int secondNumber;
-	static int positionOfAnswer;
-
-	bool canTouch = true;
 
 	// Found in Awake, because GameDecider's Start may set up the first question before this Start.
 	void Awake ()
 	{
-		gameDecider = (GameDecider)gameObject.GetComponent (typeof(GameDecider));
 		board = (Addition)gameObject.GetComponent (typeof(Addition));
 	}
 
+	// The answer is judged and shown by the board's own verdict, so its state is set here.
 	public void SetupQuestion ()
 	{
-		canTouch = true;
+		board.canTouch = true;
 
 		choicesNum = new int[4]{-1, -1, -1, -1};
-		originalPos = new Vector3[4];
+		board.originalPos = new Vector3[4];
 
 		board.operand.GetComponent<Image> ().sprite = operandImage;
 
@@ -66,7 +58,8 @@ public class Subtraction : MonoBehaviour
 			board.secondFruits [i].GetComponent<Image> ().sprite = board.fruitsList [chosenFruit];
 		}
 
-		positionOfAnswer = Random.Range (0, choicesNum.Length);
+		int positionOfAnswer = Random.Range (0, choicesNum.Length);
+		Addition.positionOfAnswer = positionOfAnswer;
 
 		for (int i = 0; i < choicesNum.Length; i++)
 		{
@@ -78,68 +71,17 @@ public class Subtraction : MonoBehaviour
 			} while (System.Array.IndexOf (choicesNum, choicesNum [i]) < i || (i != positionOfAnswer && choicesNum [i] == firstNumber - secondNumber));
 
 			board.choices [i].SetActive (true);
-			originalPos [i] = board.choices [i].transform.localPosition;
+			board.originalPos [i] = board.choices [i].transform.localPosition;
 			board.choices [i].GetComponent<Image> ().sprite = board.numberList [choicesNum [i] - 1];
-			// The board's buttons also call Addition, so its listeners are cleared first.
+			// Listeners are cleared first so repeated setups do not stack up calls to verdict.
 			board.choices [i].GetComponent<Button> ().onClick.RemoveAllListeners ();
 			board.choices [i].GetComponent<Button> ().onClick.AddListener (() => {
-				verdict (num);
+				board.verdict (num);
 			}
 			);
 		}
 
 		board.Answer.GetComponent<Image> ().sprite = board.numberList [choicesNum [positionOfAnswer] - 1];
 		board.Answer.SetActive (false);
-	}
-
-	public void verdict (int num)
-	{
-		if (canTouch)
-		{
-			if (num == positionOfAnswer)
-			{
-				canTouch = false;
-				AudioFx.playCorrectAudio ();
-				MessageDispatcher.SendMessage (this, "CORRECTANSWER", 1, 0);
-				for (int i = 0; i < board.choices.Count; i++)
-				{
-					if (i == num)
-					{
-						board.choices [i].transform.DOMove (board.Answer.transform.position, 1);
-					}
-					else
-					{
-						board.choices [i].transform.DOMoveY (-15, 0.75f);
-					}
-				}
-				MessageDispatcher.SendMessage (this, "OnParticle", board.choices [num].transform.position, 0);
-				StartCoroutine (delayedDestroyObjects ());
-			}
-			else
-			{
-				AudioFx.playWrongAudio ();
-				MessageDispatcher.SendMessage (this, "WRONGANSWER", 1, 0);
-				board.choices [num].transform.DOMoveY (-15, 0.75f);
-			}
-		}
-	}
-
-	IEnumerator delayedDestroyObjects ()
-	{
-		yield return new WaitForSeconds (1.0f);
-		board.choices [positionOfAnswer].SetActive (false);
-		board.Answer.SetActive (true);
-
-		yield return new WaitForSeconds (2f);
-
-		for (int i = 0; i < board.choices.Count; i++)
-		{
-			board.choices [i].transform.localPosition = originalPos [i];
-			board.choices [i].SetActive (false);
-		}
-
-		MessageDispatcher.SendMessage (this, "QUESTIONOVER", 1.0f, 0);
-		gameDecider.finishQuestion ();
-		gameDecider.decideWhichGame ();
 	}
 }
