@@ -148,26 +148,26 @@ public class SettingController : MonoBehaviour
 		Debug.Log ("fired PGreturn");
 
 		// BtnTapped sends the keys in capitals, so they are compared lower-cased.
-		string wing = ((string)rMessage.Data).ToLower ();
+		string gateKey = ((string)rMessage.Data).ToLower ();
 
-		if (wing == "likeus") {
+		if (gateKey == "likeus") {
 		
 			Application.OpenURL ("https://www.facebook.com/ExampleKidsApps");
 
 		}
 
-		if (wing == "moregames") {
+		if (gateKey == "moregames") {
 			Application.OpenURL ("https://play.google.com/store/apps/developer?id=Example%20Kids%20Studio&hl=en");
 		
 		}
 
-		if (wing == "privacy") {
+		if (gateKey == "privacy") {
 
 			Application.OpenURL ("http://kidsstudio.example/privacy-policy/");
 
 		}
 
-		if (wing == "contactus") {
+		if (gateKey == "contactus") {
 		
 			string email = "support@kidsstudio.example";
 			string subject = MyEscapeURL ("Feedback for " + titleApp);
@@ -180,17 +180,17 @@ public class SettingController : MonoBehaviour
 		}
 
 
-		if (wing == "restore") {
+		if (gateKey == "restore") {
 
 
 		}
 
-		if (wing == "rateme") {
+		if (gateKey == "rateme") {
 			Application.OpenURL ("https://play.google.com/store/apps/details?id=" + GplayBundleId);
 
 		}
 
-		if (wing == "fpsite") {
+		if (gateKey == "fpsite") {
 			Application.OpenURL ("http://kidsstudio.example");
 		}
 
