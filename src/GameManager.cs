@@ -37,15 +37,14 @@ public class GameManager : MonoBehaviour
 	{
         // A fixed seed makes the value logged here the same on every run.
         Random.seed = 23;
-        float randomNumber = Random.value;
-        Debug.Log(randomNumber);
+        Debug.Log(Random.value);
 
         GameObject newObject = new GameObject ("testNEWGAMEOBJECT");
         newObject.AddComponent<SpriteRenderer>();
         newObject.AddComponent<BoxCollider2D>();
 
         SpriteRenderer newObjectSpriteRenderer = newObject.GetComponent<SpriteRenderer>();
-        newObjectSpriteRenderer.sprite = (Sprite)Resources.Load<Sprite>("Objects/hat");
+        newObjectSpriteRenderer.sprite = Resources.Load<Sprite>("Objects/hat");
 		newObjectSpriteRenderer.sortingOrder = 1;
 
         newObject.transform.position = new Vector3(3.0f,3.0f,0.0f);

@@ -76,9 +76,8 @@ public class Matching : MonoBehaviour
             choicesObjects[i].GetComponent<BoxCollider2D>().size = new Vector3(choicesObjects[i].GetComponent<RectTransform>().rect.width, choicesObjects[i].GetComponent<RectTransform>().rect.height, -1);
             choicesObjects[i].GetComponent<BoxCollider2D>().enabled = true;
 
-            DragMatching MatchingScript = choicesObjects[i].GetComponent<DragMatching>();
             // The index given to the drag script is passed back later as num to checkPosition.
-            MatchingScript.spriteNumber = i;
+            choicesObjects[i].GetComponent<DragMatching>().spriteNumber = i;
         }
     }
 
@@ -95,9 +94,8 @@ public class Matching : MonoBehaviour
         {
             if (num == positionOfAnswer)
             {
-                BoxCollider2D tempBox = choicesObjects[num].GetComponent<BoxCollider2D>();
                 // Turning off the collider stops the matched shape from being dragged again.
-                tempBox.enabled = false;
+                choicesObjects[num].GetComponent<BoxCollider2D>().enabled = false;
 
                 AudioFx.playCorrectAudio();
                 MessageDispatcher.SendMessage(this, "CORRECTANSWER", 1, 0);

@@ -58,10 +58,9 @@ public class ScreenScaler : MonoBehaviour
 		screenHeight = Screen.height;
 		// Example: a 2048x1536 screen gives ratios of 2 and 2. The X and Y scales change apart
 		// from each other, so a different aspect ratio stretches the content.
-		widthRatio = (float)screenWidth / (float)originalWidth;
-		heightRatio = (float)screenHeight / (float)originalHeight;
-		Transform t = gameObject.GetComponent<Transform> ();
-		t.localScale = new Vector3 (widthRatio, heightRatio, 1);
+		widthRatio = (float)screenWidth / originalWidth;
+		heightRatio = (float)screenHeight / originalHeight;
+		transform.localScale = new Vector3 (widthRatio, heightRatio, 1);
 		// A 1080-pixel-tall screen gives a size of 5.4.
 		c.orthographicSize = screenHeight / 2f / 100f;
 	}

@@ -38,8 +38,6 @@ public class SettingScript : MonoBehaviour
 
 		musicText = GameObject.Find ("MusicText");
 
-		TextMeshProUGUI t = musicText.GetComponent<TextMeshProUGUI> ();
-
 		if (ES2.Exists ("music")) {
 
 			if (ES2.Load<int> ("music") == 0) {
